@@ -1,0 +1,7 @@
+/// <summary>
+/// The player's total coins.
+/// </summary>
+public class PlayerInventory
+{
+    public static int money_count;
+}
