@@ -58,7 +58,7 @@ public static class Scenes
         score.total_money_count.gameObject.SetActive(false);
         score.Panel_double_coins.SetActive(false);
         Fill(Add<SingleGameController_1>("SingleGameController_1"));
-        Fill(Add<PauseGame>("PauseGame"));
+        AddPauseGame();
         Add<Background>("Background").backgrounds = new[] { Hidden("background_1"), Hidden("background_2"), Hidden("background_3") };
         Add<ExitScript>("ExitScript");
 
@@ -72,7 +72,15 @@ public static class Scenes
     public static void TwoPlayers()
     {
         Add<ExitScript>("ExitScript");
-        Fill(Add<PauseGame>("PauseGame"));
+        AddPauseGame();
+    }
+
+    // The pause panel and its shading wait hidden until the game is paused.
+    static void AddPauseGame()
+    {
+        var pause = Fill(Add<PauseGame>("PauseGame"));
+        pause.pause_panel.SetActive(false);
+        pause.Shading.SetActive(false);
     }
 
     static T Add<T>(string name) where T : Component

@@ -21,10 +21,12 @@ public class LevelTests : GameTest
     public void RunStartClearsTheGuardAndTheRunsCounters()
     {
         GlobalVariables.is_exit_or_reload = true;
-        Player_statistics.headshots_count = 3;
+        Player_statistics.headshots_count = Player_statistics.headshots_in_row = Player_statistics.apples_count = 3;
+        Player_statistics.number_of_hits = Player_statistics.arrows_count = Player_statistics.kills_count = 3;
         Load("level1");
         Assert.False(GlobalVariables.is_exit_or_reload);
-        Assert.Equal(0, Player_statistics.headshots_count);
+        Assert.Equal(0, Player_statistics.headshots_count + Player_statistics.headshots_in_row + Player_statistics.apples_count
+            + Player_statistics.number_of_hits + Player_statistics.arrows_count + Player_statistics.kills_count);
         Assert.Same(Find<SingleGameController_1>().Canvas, FloatingTextController.canvas);
     }
 
@@ -76,7 +78,8 @@ public class LevelTests : GameTest
         Assert.True(score.GameOverCanvas.activeSelf);
         Assert.Equal("Score: 30", score.score_text_in_game_over_panel.text);
         Assert.Contains("Send_Score 30", My_GoogleAnalytics.Instance.events);
-        Assert.Equal(" 50%", score.accuracy_text.text);
+        Assert.Equal("x 2 50% 25 25", score.released_arrows_count_text.text + score.accuracy_text.text + " "
+            + score.money_count_text.text + " " + score.double_money_count_text.text);
         Assert.False(game.Canvas.activeSelf || game.Skills_Canvas.activeSelf || game.PausePanel.activeSelf || game.ScoreText.activeSelf);
         Assert.False(Find<GameInventoryPanel>().gameObject.activeSelf);
         Assert.Equal(25, PlayerPrefs.GetInt("money_count"));
@@ -86,6 +89,7 @@ public class LevelTests : GameTest
         // A new best is saved as its two parts and reported, then the share button comes in.
         Assert.Equal(score.score_offset, PlayerPrefs.GetInt("b_qar_k"));
         Assert.Equal(30, PlayerPrefs.GetInt("b_qar") + PlayerPrefs.GetInt("b_qar_k"));
+        Assert.Equal("Best: 30", score.best_score_text.text);
         Assert.Equal(30, Find<Leaderboard>().best_reported);
         Assert.False(score.share_button.activeSelf);
         Scenes.Wait(1.5f);
@@ -95,6 +99,7 @@ public class LevelTests : GameTest
         // Continue costs 1.5 x the run's coins, rounded down, beside the player's coins.
         Assert.Equal("37", score.continue_money_count_text.text);
         Assert.Equal(100f, score.continue_button.anchoredPosition.x);
+        Assert.True(score.total_money_count.gameObject.activeSelf);
         Assert.Equal("25", score.total_money_count_text.text);
     }
 
@@ -137,10 +142,12 @@ public class LevelTests : GameTest
 
         score.ShowRewardVideo();
         Assert.True(score.Panel_double_coins.activeSelf);
+        Scenes.Wait(0.125f);
+        Assert.Equal(0f, score.rewarted_button.localScale.x);
         Assert.Equal(40, PlayerInventory.money_count);
         Assert.Equal(40, PlayerPrefs.GetInt("money_count"));
         Assert.Equal(40, PlayerPrefs.GetInt("total_money_earned"));
-        Scenes.Wait(5f);
+        Scenes.Wait(4.875f);
         Assert.False(score.Panel_double_coins.activeSelf);
         Scenes.Wait(1.5f);
         Assert.Equal("40", score.money_count_text.text);

@@ -1,3 +1,4 @@
+using System.Linq;
 using Assets.All_Scripts;
 using UnityEngine;
 using Xunit;
@@ -58,7 +59,9 @@ public class MenuTests : GameTest
         Load("level0");
         PressEscape();
         Assert.Equal("level0", ActiveScene);
-        Assert.True(Find<ExitScriptFromShop>().MainPanel.activeSelf);
+        var shop = Find<ExitScriptFromShop>();
+        Assert.True(shop.MainPanel.activeSelf);
+        Assert.False(shop.ShopCoins.activeSelf || shop.Weapons_slots_panel.activeSelf || shop.CurrentPanel.activeSelf);
         PressEscape();
         Assert.Equal("MainMenu", ActiveScene);
     }
@@ -66,18 +69,12 @@ public class MenuTests : GameTest
     [Fact]
     public void StatisticsScreenShowsTheLifetimeTotals()
     {
-        PlayerPrefs.SetInt("b_qar", 30);
-        PlayerPrefs.SetInt("b_qar_k", 12);
-        PlayerPrefs.SetInt("total_headshots_count", 4);
-        PlayerPrefs.SetInt("total_number_of_hits", 2);
-        PlayerPrefs.SetInt("total_arrows_count", 3);
-        PlayerPrefs.SetInt("total_money_earned", 9);
+        string[] keys = { "b_qar", "b_qar_k", "total_headshots_count", "total_headshots_combo", "total_apples_count",
+            "total_arrows_count", "total_number_of_hits", "total_kills", "total_deaths", "total_money_earned" };
+        for (int i = 0; i < keys.Length; i++) PlayerPrefs.SetInt(keys[i], i + 1);
         Load("MainMenu");
-        var statistics = Find<MainMenuStatistics>();
-        Assert.Equal("Best score: 42", statistics.best_score_2.text);
-        Assert.Equal("4", statistics.headshots.text);
-        Assert.Equal("3", statistics.arrows.text);
-        Assert.Equal("66%", statistics.accuracy.text);
-        Assert.Equal("9", statistics.money_earned.text);
+        var s = Find<MainMenuStatistics>();
+        var labels = new[] { s.best_score, s.best_score_2, s.headshots, s.headshots_combo, s.apples, s.arrows, s.accuracy, s.kills, s.deaths, s.money_earned };
+        Assert.Equal("Best score: 3|Best score: 3|3|4|5|6|100%|8|9|10", string.Join("|", labels.Select(l => l.text)));
     }
 }

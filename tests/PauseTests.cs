@@ -4,18 +4,26 @@ using Xunit;
 
 public class PauseTests : GameTest
 {
+    // Paused state, pause panel, shading, score text, pause button and time scale.
+    static string Screen(PauseGame pause)
+    {
+        return pause.isPaused + " " + pause.pause_panel.activeSelf + " " + pause.Shading.activeSelf + " "
+            + pause.score_text.activeSelf + " " + pause.pause_button.activeSelf + " " + Time.timeScale;
+    }
+
     [Fact]
     public void EscapeAndThePauseButtonTogglePause()
     {
         Load("level1");
         var pause = Find<PauseGame>();
+        // ExitScript leaves level1 on the same key, so it is off here.
+        Find<ExitScript>().enabled = false;
         PressEscape();
-        Assert.True(pause.isPaused && pause.pause_panel.activeSelf);
-        Assert.False(pause.pause_button.activeSelf);
-        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("True True True False False 0", Screen(pause));
+        PressEscape();
+        Assert.Equal("False False False True True 1", Screen(pause));
         pause.Pause();
-        Assert.False(pause.isPaused || pause.pause_panel.activeSelf);
-        Assert.Equal(1f, Time.timeScale);
+        Assert.True(pause.isPaused);
     }
 
     [Fact]
@@ -24,10 +32,8 @@ public class PauseTests : GameTest
         Load("level1");
         var pause = Find<PauseGame>();
         Engine.Focus(false);
-        Assert.True(pause.isPaused);
         Engine.Focus(false);
-        Assert.True(pause.isPaused);
-        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("True True True False False 0", Screen(pause));
     }
 
     [Fact]
@@ -35,15 +41,15 @@ public class PauseTests : GameTest
     {
         Load("level1");
         var pause = Find<PauseGame>();
+        Time.timeScale = 0.5f;
         pause.Pause_if_invitation(true);
-        Assert.True(pause.pause_panel.activeSelf);
+        Assert.Equal("True True True False False 1", Screen(pause));
         Scenes.Wait(0.875f);
         Assert.Equal(1f, Time.timeScale);
         Scenes.Wait(0.125f);
         Assert.Equal(0f, Time.timeScale);
         pause.Pause_if_invitation(false);
-        Assert.False(pause.isPaused);
-        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("False False False True True 1", Screen(pause));
     }
 
     [Fact]
@@ -51,18 +57,24 @@ public class PauseTests : GameTest
     {
         Load("level1");
         var pause = Find<PauseGame>();
-        Find<GameInventoryPanel>().player_weapons.weapons_id[0] = 4;
-        pause.Reload();
+        var weapons = Find<GameInventoryPanel>().player_weapons.weapons_id;
+        weapons[0] = 4;
+        pause.Exit();
+        Assert.True(GlobalVariables.is_exit_or_reload);
+        Assert.Equal(4, PlayerPrefs.GetInt("weapon_slot_0"));
         pause.Reload();
         pause.ReloadTwoPlayer();
         pause.Exit2();
-        Assert.Equal(1, Status_Scene.Inst.count_load_level1_scene);
-        Assert.Equal(4, PlayerPrefs.GetInt("weapon_slot_0"));
+        Assert.Equal(0, Status_Scene.Inst.count_load_level1_scene);
         Assert.Equal("level1", ActiveScene);
 
         Load("level1");
+        weapons = Find<GameInventoryPanel>().player_weapons.weapons_id;
+        weapons[0] = 5;
         Find<PauseGame>().Reload();
-        Assert.Equal(2, Status_Scene.Inst.count_load_level1_scene);
+        Find<PauseGame>().Reload();
+        Assert.Equal(1, Status_Scene.Inst.count_load_level1_scene);
+        Assert.Equal(5, PlayerPrefs.GetInt("weapon_slot_0"));
     }
 
     [Fact]
@@ -71,18 +83,27 @@ public class PauseTests : GameTest
         Load("level1");
         Find<GameInventoryPanel>().player_weapons.weapons_id[2] = 9;
         Find<PauseGame>().Exit2();
+        Assert.True(GlobalVariables.is_exit_or_reload);
         Assert.Equal("level0", ActiveScene);
         Assert.Equal(9, PlayerPrefs.GetInt("weapon_slot_2"));
     }
 
     [Fact]
-    public void TwoPlayerReloadCountsTheLoadAndRestartsTime()
+    public void TwoPlayerReloadAndExitRestartTime()
     {
         Load("TwoPlayers");
         GlobalVariables.is_exit_or_reload = false;
         Time.timeScale = 0f;
         Find<PauseGame>().ReloadTwoPlayer();
         Assert.Equal(1, Status_Scene.Inst.count_load_level1_scene);
+        Assert.Equal(1f, Time.timeScale);
+
+        Time.timeScale = 0f;
+        Find<PauseGame>().ExitTwoPlayer();
+        Assert.Equal(0f, Time.timeScale);
+        GlobalVariables.is_exit_or_reload = false;
+        Find<PauseGame>().ExitTwoPlayer();
+        Assert.True(GlobalVariables.is_exit_or_reload);
         Assert.Equal(1f, Time.timeScale);
     }
 
@@ -101,6 +122,7 @@ public class PauseTests : GameTest
         Assert.False(music.isPlaying);
         pause.Music();
         Assert.True(music.isPlaying);
+        Assert.Same(pause.music_on, pause.music_img.sprite);
     }
 
     [Fact]
