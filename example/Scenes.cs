@@ -55,6 +55,7 @@ public static class Scenes
         score.rewarted_button.localScale = Vector3.zero;
         score.Double_Money.localScale = Vector3.zero;
         score.new_high_score.localScale = Vector3.zero;
+        score.total_money_count.localScale = Vector3.zero;
         score.total_money_count.gameObject.SetActive(false);
         score.Panel_double_coins.SetActive(false);
         Fill(Add<SingleGameController_1>("SingleGameController_1"));

@@ -37,7 +37,9 @@ public class LevelTests : GameTest
         var score = Find<ScoreController>();
         Assert.InRange(score.score_offset, 11, 100);
         Assert.Equal("best: 0", score.best_score_text.text);
+        Assert.True(PlayerPrefs.HasKey("b_qar") && PlayerPrefs.HasKey("b_qar_k"));
         score.AddPoint();
+        Assert.Equal("1", score.score_text_in_game.text);
         score.AddPoint(3);
         Assert.Equal("4", score.score_text_in_game.text);
     }
@@ -50,6 +52,7 @@ public class LevelTests : GameTest
         Assert.False(PlayerPrefs.HasKey("best_score"));
         Assert.Equal(40, PlayerPrefs.GetInt("b_qar"));
         Assert.Equal(0, PlayerPrefs.GetInt("b_qar_k"));
+        Assert.True(PlayerPrefs.HasKey("b_qar_k"));
         Assert.Equal("best: 40", Find<ScoreController>().best_score_text.text);
         Assert.Equal(40, Find<Leaderboard>().best_reported);
     }
@@ -71,15 +74,18 @@ public class LevelTests : GameTest
         var score = Die(30, 25);
         Player_statistics.arrows_count = 2;
         Player_statistics.number_of_hits = 1;
+        Player_statistics.headshots_count = 1;
+        Player_statistics.apples_count = 3;
         var game = Find<SingleGameController_1>();
         Scenes.Wait(0.875f);
         Assert.False(score.GameOverCanvas.activeSelf);
         Scenes.Wait(0.125f);
-        Assert.True(score.GameOverCanvas.activeSelf);
+        Assert.True(score.GameOverCanvas.activeSelf && game.isPlayerDead && game.isGameOver);
         Assert.Equal("Score: 30", score.score_text_in_game_over_panel.text);
         Assert.Contains("Send_Score 30", My_GoogleAnalytics.Instance.events);
-        Assert.Equal("x 2 50% 25 25", score.released_arrows_count_text.text + score.accuracy_text.text + " "
-            + score.money_count_text.text + " " + score.double_money_count_text.text);
+        Assert.Equal("x 1x 3x 2 50% 25 25", score.headshots_count_text.text + score.shot_down_apples_count_text.text
+            + score.released_arrows_count_text.text + score.accuracy_text.text + " " + score.money_count_text.text + " "
+            + score.double_money_count_text.text);
         Assert.False(game.Canvas.activeSelf || game.Skills_Canvas.activeSelf || game.PausePanel.activeSelf || game.ScoreText.activeSelf);
         Assert.False(Find<GameInventoryPanel>().gameObject.activeSelf);
         Assert.Equal(25, PlayerPrefs.GetInt("money_count"));
@@ -100,16 +106,19 @@ public class LevelTests : GameTest
         Assert.Equal("37", score.continue_money_count_text.text);
         Assert.Equal(100f, score.continue_button.anchoredPosition.x);
         Assert.True(score.total_money_count.gameObject.activeSelf);
+        Assert.Equal(1f, score.total_money_count.localScale.x);
         Assert.Equal("25", score.total_money_count_text.text);
     }
 
     [Fact]
     public void NoNewBestAndNoContinueAtTenOrBelow()
     {
-        PlayerPrefs.SetInt("b_qar", 50);
+        PlayerPrefs.SetInt("b_qar", 2);
+        PlayerPrefs.SetInt("b_qar_k", 8);
         var score = Die(10, 25, true);
         Scenes.Wait(2.5f);
-        Assert.Equal(50, PlayerPrefs.GetInt("b_qar"));
+        Assert.Equal(2, PlayerPrefs.GetInt("b_qar"));
+        Assert.Equal("best: 10", score.best_score_text.text);
         Assert.True(score.share_button.activeSelf);
         Assert.Null(score.continue_money_count_text.text);
         Assert.Equal(0, GlobalVariables.deaths_from_first_enemy_count);
@@ -118,9 +127,10 @@ public class LevelTests : GameTest
     [Fact]
     public void HidingGameOverResetsTheButtonsAndContinueComesOncePerRun()
     {
-        var score = Die(30, 0);
+        var score = Die(30, 20);
         Scenes.Wait(2.5f);
         score.HideGameOverCanvas();
+        Assert.Equal(0f, score.rewarted_button.localScale.x + score.Rewarted_button_20_coins.localScale.x);
         Assert.False(score.GameOverCanvas.activeSelf);
         Assert.Equal(200f, score.share_right.anchoredPosition.x);
         Assert.Equal(0f, score.new_high_score.localScale.x);
@@ -143,14 +153,16 @@ public class LevelTests : GameTest
         score.ShowRewardVideo();
         Assert.True(score.Panel_double_coins.activeSelf);
         Scenes.Wait(0.125f);
-        Assert.Equal(0f, score.rewarted_button.localScale.x);
+        Assert.Equal(0f, score.rewarted_button.localScale.x + score.continue_button.localScale.x);
         Assert.Equal(40, PlayerInventory.money_count);
         Assert.Equal(40, PlayerPrefs.GetInt("money_count"));
         Assert.Equal(40, PlayerPrefs.GetInt("total_money_earned"));
         Scenes.Wait(4.875f);
         Assert.False(score.Panel_double_coins.activeSelf);
-        Scenes.Wait(1.5f);
+        Scenes.Wait(2f);
         Assert.Equal("40", score.money_count_text.text);
+        Assert.Equal("-77 1.2 0 1", score.money.anchoredPosition.y + " " + score.money.localScale.x + " "
+            + score.Double_Money.localScale.x + " " + score.continue_button.localScale.x);
     }
 
     [Theory]

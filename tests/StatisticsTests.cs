@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Player_statistics;
 
 public class StatisticsTests : GameTest
 {
@@ -35,23 +36,29 @@ public class StatisticsTests : GameTest
     {
         Player_statistics.number_of_hits = hits;
         Player_statistics.arrows_count = arrows;
+        Player_statistics.total_number_of_hits = hits;
+        Player_statistics.total_arrows_count = arrows;
+        Player_statistics.total_accuracy = 50;
         Assert.Equal(accuracy, Player_statistics.GetAccuracy());
+        Assert.Equal(accuracy, Player_statistics.GetTotalAccuracy());
     }
 
     [Fact]
     public void TotalsAddTheRunAndLastToTheNextStart()
     {
+        Player_statistics.headshots_count = 1;
+        Player_statistics.apples_count = 3;
         Player_statistics.arrows_count = 4;
         Player_statistics.number_of_hits = 1;
         Player_statistics.kills_count = 2;
+        Player_statistics.total_headshots_combo = 5;
         Player_statistics.SetTotalValues(15, 50);
         Player_statistics.SetTotalValues(0, 50);
+        Assert.Equal(50, Player_statistics.best_score);
+        Assert.Equal(25, PlayerPrefs.GetInt("total_accuracy"));
         Player_statistics.Initialize();
-        Assert.Equal(8, Player_statistics.total_arrows_count);
-        Assert.Equal(25, Player_statistics.total_accuracy);
-        Assert.Equal(4, Player_statistics.total_kills);
-        Assert.Equal(2, Player_statistics.total_deaths);
-        Assert.Equal(15, Player_statistics.total_money_earned);
+        Assert.Equal("2 5 6 8 25 4 2 15", string.Join(" ", total_headshots_count, total_headshots_combo, total_apples_count,
+            total_arrows_count, total_accuracy, total_kills, total_deaths, total_money_earned));
     }
 
     [Theory]
