@@ -18,6 +18,7 @@ public class PauseGame : MonoBehaviour
 
     public bool isPaused = false;
     private bool is_exit_or_reload = false;
+    private Tween invitation_delay;
 
     [Header("Sound")]
     public Image sound_img;
@@ -63,6 +64,7 @@ public class PauseGame : MonoBehaviour
             Shading.SetActive(false);
             score_text.SetActive(true);
             pause_button.SetActive(true);
+            invitation_delay?.Kill();
             Time.timeScale = 1;
         }
     }
@@ -82,7 +84,7 @@ public class PauseGame : MonoBehaviour
             // default, so time stops after one real second.
             Time.timeScale = 1;
 
-            DOVirtual.DelayedCall(1f, () =>
+            invitation_delay = DOVirtual.DelayedCall(1f, () =>
             {
                 Time.timeScale = 0;
             });
@@ -94,6 +96,7 @@ public class PauseGame : MonoBehaviour
             Shading.SetActive(false);
             score_text.SetActive(true);
             pause_button.SetActive(true);
+            invitation_delay?.Kill();
             Time.timeScale = 1;
             Debug.Log("<<<<<<< ------ Сработал 4444 --- >>>>>>> ");
 

@@ -1,5 +1,6 @@
 // Stand-in for the tween library (DG.Tweening): a tween reaches its end value once its duration has
-// passed, in scaled time (real time where it ignores the time scale), then calls its OnComplete.
+// passed, in scaled time (real time where it ignores the time scale), then calls its OnComplete;
+// a killed tween does neither.
 using UnityEngine;
 
 namespace DG.Tweening
@@ -14,6 +15,7 @@ namespace DG.Tweening
         readonly float end_time;
         readonly TweenCallback apply;
         TweenCallback on_complete;
+        bool killed;
 
         internal Tween(float duration, bool ignore_time_scale, TweenCallback apply)
         {
@@ -27,11 +29,14 @@ namespace DG.Tweening
 
         bool Update()
         {
+            if (killed) return true;
             if (Now < end_time) return false;
             apply?.Invoke();
             on_complete?.Invoke();
             return true;
         }
+
+        public void Kill() => killed = true;
 
         public Tween SetEase(Ease ease) => this;
 

@@ -50,6 +50,18 @@ public class PauseTests : GameTest
         Assert.Equal(0f, Time.timeScale);
         pause.Pause_if_invitation(false);
         Assert.Equal("False False False True True 1", Screen(pause));
+
+        // Dismissed, or unpaused, within the second: time must not stop later.
+        pause.Pause_if_invitation(true);
+        Scenes.Wait(0.5f);
+        pause.Pause_if_invitation(false);
+        Scenes.Wait(1f);
+        Assert.Equal("False False False True True 1", Screen(pause));
+        pause.Pause_if_invitation(true);
+        Scenes.Wait(0.5f);
+        pause.Pause();
+        Scenes.Wait(1f);
+        Assert.Equal("False False False True True 1", Screen(pause));
     }
 
     [Fact]
