@@ -124,10 +124,10 @@ public class ScoreController : MonoBehaviour
     {
         GameOverCanvas.SetActive(true);      
         score_text_in_game_over_panel.text = "Score: " + (score + score_offset);
-        My_GoogleAnalytics.Instance.Send_Score((score + score_offset));
-        UptadeBestScore();
+        My_GoogleAnalytics.Instance.Send_Score(score + score_offset);
+        UpdateBestScore();
         ShowMiniStatistic();
-        ShowRewartedButton();
+        ShowRewardedButton();
 
         // Continue is offered at most once per run, and only when the shown score is above 10. It
         // appears after a one-second delay.
@@ -140,7 +140,7 @@ public class ScoreController : MonoBehaviour
     }
 
 
-    private void UptadeBestScore()
+    private void UpdateBestScore()
     {
         // The continue price is 1.5 times the current coins, rounded down. For example, 15 coins
         // makes 22.
@@ -206,7 +206,7 @@ public class ScoreController : MonoBehaviour
         rewarted_button.localScale = Vector2.zero;
     }
 
-    private void ShowRewartedButton()
+    private void ShowRewardedButton()
     {
         // The reward button appears only when a reward video is loaded and the player holds at
         // least 20 coins.
@@ -248,7 +248,7 @@ public class ScoreController : MonoBehaviour
         if (ok_is_pressed) return;
         ok_is_pressed = true;
         // Stops the pending timed call when OK is pressed first.
-        this.CancelInvoke("GiveRewardToPlayer2");
+        CancelInvoke("GiveRewardToPlayer2");
         Panel_double_coins.SetActive(false);
 
         Double_Money.DOScale(1, 0.4f).SetEase(Ease.OutBounce).OnComplete(() =>
