@@ -89,9 +89,9 @@ public class Player_statistics : MonoBehaviour
     }
 
     /// <summary>
-    /// m is the coins earned this run and b_s is the summed best score. Each call adds one death.
+    /// money is the coins earned this run. Each call adds one death.
     /// </summary>
-    public static void SetTotalValues(int m, int b_s)
+    public static void SetTotalValues(int money, int best_score_sum)
     {
         total_headshots_count += headshots_count;
         total_apples_count += apples_count;
@@ -100,8 +100,8 @@ public class Player_statistics : MonoBehaviour
         total_accuracy = Player_statistics.GetTotalAccuracy();
         total_kills += kills_count;
         total_deaths += 1;
-        total_money_earned += m;
-        best_score = b_s;
+        total_money_earned += money;
+        best_score = best_score_sum;
         Player_statistics.SaveTotalValues();
     }
 
@@ -121,10 +121,10 @@ public class Player_statistics : MonoBehaviour
     /// <summary>
     /// Adds coins earned outside the game-over path and saves only that key.
     /// </summary>
-    public static void AddTotalMoney(int m)
+    public static void AddTotalMoney(int money)
     {
-        Debug.Log("AddTotalMoney = " + m);
-        total_money_earned += m;
+        Debug.Log("AddTotalMoney = " + money);
+        total_money_earned += money;
         Player_statistics.SaveTotalMoney();
     }
 
@@ -144,7 +144,7 @@ public class Player_statistics : MonoBehaviour
         {
             // Whole percent, rounded down. For example, 2 hits from 3 arrows gives 66. No arrows
             // gives 0.
-            accuracy = (int)(((float)number_of_hits / (float)arrows_count) * 100f);
+            accuracy = (int)(((float)number_of_hits / arrows_count) * 100f);
         }
         else
         {
@@ -161,7 +161,7 @@ public class Player_statistics : MonoBehaviour
     {
         if (total_arrows_count > 0)
         {
-            total_accuracy = (int)(((float)total_number_of_hits / (float)total_arrows_count) * 100f);
+            total_accuracy = (int)(((float)total_number_of_hits / total_arrows_count) * 100f);
         }
         else
         {
