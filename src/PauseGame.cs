@@ -71,9 +71,9 @@ public class PauseGame : MonoBehaviour
 
 
 
-    public void Pause_if_invitation(bool version)
+    public void Pause_if_invitation(bool pause)
     {
-        if (version)
+        if (pause)
         {
             isPaused = true;
             pause_panel.SetActive(true);
@@ -214,13 +214,13 @@ public class PauseGame : MonoBehaviour
 
     public void Sound()
     {
-        GlobalVariables.sound = GlobalVariables.sound ? false : true;
+        GlobalVariables.sound = !GlobalVariables.sound;
         SwitchSetting();
     }
 
     public void Music()
     {
-        GlobalVariables.music = GlobalVariables.music ? false : true;
+        GlobalVariables.music = !GlobalVariables.music;
         SwitchSetting();
     }
 
