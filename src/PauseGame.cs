@@ -173,9 +173,8 @@ public class PauseGame : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Both branches call Pause, which toggles, so Escape always flips the pause state.
-            if (!isPaused) Pause();
-            else Pause();
+            // Pause toggles, so Escape always flips the pause state.
+            Pause();
         }
     }
 
