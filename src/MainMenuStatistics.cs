@@ -24,16 +24,16 @@ public class MainMenuStatistics : MonoBehaviour
         // The second label mirrors the first.
         best_score_2.text = best_score.text;
 
-        headshots.text = string.Empty + Player_statistics.total_headshots_count;
-        headshots_combo.text = string.Empty + Player_statistics.total_headshots_combo;
+        headshots.text = Player_statistics.total_headshots_count.ToString();
+        headshots_combo.text = Player_statistics.total_headshots_combo.ToString();
 
-        apples.text = string.Empty + Player_statistics.total_apples_count;
-        arrows.text = string.Empty + Player_statistics.total_arrows_count;
-        accuracy.text = string.Empty + Player_statistics.total_accuracy + "%";
+        apples.text = Player_statistics.total_apples_count.ToString();
+        arrows.text = Player_statistics.total_arrows_count.ToString();
+        accuracy.text = Player_statistics.total_accuracy + "%";
 
-        kills.text = string.Empty + Player_statistics.total_kills;
-        deaths.text = string.Empty + Player_statistics.total_deaths;
-        money_earned.text = string.Empty + Player_statistics.total_money_earned;
+        kills.text = Player_statistics.total_kills.ToString();
+        deaths.text = Player_statistics.total_deaths.ToString();
+        money_earned.text = Player_statistics.total_money_earned.ToString();
 
     }
 

@@ -109,7 +109,7 @@ public class ScoreController : MonoBehaviour
 
     private void UpdateScoreCount()
     {
-        score_text_in_game.text = string.Empty + (score + score_offset);
+        score_text_in_game.text = (score + score_offset).ToString();
     }
 
     public void HideGameOverCanvas()
@@ -168,8 +168,8 @@ public class ScoreController : MonoBehaviour
         shot_down_apples_count_text.text = "x " + Player_statistics.apples_count;
         released_arrows_count_text.text = "x " + Player_statistics.arrows_count;
 
-        money_count_text.text = string.Empty + (GameInventoryPanel.instance.money_count + GameInventoryPanel.instance.money_count_offset);
-        double_money_count_text.text = string.Empty + (GameInventoryPanel.instance.money_count + GameInventoryPanel.instance.money_count_offset);
+        money_count_text.text = (GameInventoryPanel.instance.money_count + GameInventoryPanel.instance.money_count_offset).ToString();
+        double_money_count_text.text = (GameInventoryPanel.instance.money_count + GameInventoryPanel.instance.money_count_offset).ToString();
         accuracy_text.text = " " + Player_statistics.GetAccuracy() + "%";
 
         // Adds this run to the lifetime totals and counts one death. Each call adds the run again,
@@ -192,11 +192,11 @@ public class ScoreController : MonoBehaviour
 
     private void ShowContinueButton()
     {
-        continue_money_count_text.text = string.Empty + continue_money_count;
+        continue_money_count_text.text = continue_money_count.ToString();
         continue_button.DOAnchorPos(new Vector2(100, 0), 0.5f).SetEase(Ease.OutBounce);
         total_money_count.gameObject.SetActive(true);
         total_money_count.DOScale(1f, 0.5f).SetEase(Ease.OutBounce);
-        total_money_count_text.text = string.Empty + PlayerInventory.money_count;
+        total_money_count_text.text = PlayerInventory.money_count.ToString();
     }
 
     private void HideContinueButton()
@@ -258,7 +258,7 @@ public class ScoreController : MonoBehaviour
             {
                 Double_Money.DOScale(0, 0.01f);
                 money.DOScale(1.2f, 0.5f).SetEase(Ease.OutBounce);
-                money_count_text.text = string.Empty + (GameInventoryPanel.instance.money_count + GameInventoryPanel.instance.money_count_offset);
+                money_count_text.text = (GameInventoryPanel.instance.money_count + GameInventoryPanel.instance.money_count_offset).ToString();
             } );
         } );
 
